@@ -1,0 +1,123 @@
+using UnityEngine;
+
+public class EnemyAnimation : MonoBehaviour
+{
+    private int j, i;
+    private SpriteRenderer sr;
+    public Sprite[] enemyIdol;
+    public Sprite[] enemyAttack;
+    public Sprite[] enemyDeath;
+    public int fps;
+    private float fpsDivisor;
+    private float timer;
+    private string animationName;
+    private bool enemyVulnerable = false;
+
+
+    private float timeSnap;
+    void Awake()
+    {
+        sr = GetComponent<SpriteRenderer>();
+    }
+    void Start()
+    {
+        setEnemyAnimation("enemyIdol");
+        timeSnap = Time.time;
+    }
+
+    /// <summary>
+    /// Steps one frame every 1/fps seconds; fps of 0 makes the divisor infinite, so frames never
+    /// advance.
+    /// </summary>
+    void FixedUpdate()
+    {
+        setFps(fps);
+        timer = Time.time - timeSnap;
+        if (timer >= fpsDivisor)
+        {
+            switch (animationName)
+            {
+                case "enemyIdol":
+                    {
+                        imageChange(enemyIdol, true);
+                            enemyVulnerable = false;
+                    }
+                    break;
+                case "enemyAttack":
+                    {
+                        imageChange(enemyAttack, false);
+                        // Checked after imageChange, so i already points at the next frame; the
+                        // enemy is hittable only while that index holds the named yawn sprite.
+                        setEnemyVulnerable();
+                        returnToIdol();
+                    }
+                    break;
+                case "enemyDeath":
+                    {
+                        imageChange(enemyDeath, false);
+                        enemyVulnerable = false;
+                    }
+                    break;
+                default:
+                    break;
+            }
+            timeSnap = Time.time;
+        }
+    }
+    /// <summary>
+    /// i is shared across all animations; setEnemyAnimation resets it to 0. Non-looping animations
+    /// hold their last frame.
+    /// </summary>
+    private void imageChange(Sprite[] enemyAnimation, bool loopable)
+    {
+        sr.sprite = enemyAnimation[i];
+        i++;
+        if (i > enemyAnimation.Length - 1 && loopable != false)
+        {
+            i = 0;
+        }
+        else if (i > enemyAnimation.Length - 1 && !loopable)
+        {
+            i--;
+        }
+    }
+
+    public void setFps(int fps)
+    {
+        fpsDivisor = (1f / fps);
+    }
+
+    public void setEnemyAnimation(string animationName)
+    {
+        i = 0;
+        this.animationName = animationName; 
+    }
+    
+    private void setEnemyVulnerable()
+    {
+        if(enemyAttack[i].name == "Enemie01_Yawn_7")
+        {
+            enemyVulnerable = true;
+        }
+        else
+        {
+            enemyVulnerable = false;
+        }
+    }
+    
+    /// <summary>
+    /// Uses the post-advance index, so idle resumes once the clamp has settled on the final attack
+    /// frame.
+    /// </summary>
+    private void returnToIdol()
+    {
+        if(i == enemyAttack.Length - 1)
+        {
+            setEnemyAnimation("enemyIdol");
+        }
+    }
+    public bool getEnemyVulnerable()
+    {
+        return enemyVulnerable;
+    }
+}
