@@ -46,8 +46,8 @@ public class EnemyAnimation : MonoBehaviour
                 case "enemyAttack":
                     {
                         imageChange(enemyAttack, false);
-                        // Checked after imageChange, so i already points at the next frame; the
-                        // enemy is hittable only while that index holds the named yawn sprite.
+                        // Checked after imageChange, on the sprite now shown; the enemy is
+                        // hittable only while that is the named yawn sprite.
                         setEnemyVulnerable();
                         returnToIdol();
                     }
@@ -95,7 +95,7 @@ public class EnemyAnimation : MonoBehaviour
     
     private void setEnemyVulnerable()
     {
-        if(enemyAttack[i].name == "Enemie01_Yawn_7")
+        if(sr.sprite.name == "Enemie01_Yawn_7")
         {
             enemyVulnerable = true;
         }
@@ -106,12 +106,11 @@ public class EnemyAnimation : MonoBehaviour
     }
     
     /// <summary>
-    /// Uses the post-advance index, so idle resumes once the clamp has settled on the final attack
-    /// frame.
+    /// Checks the sprite now shown, so idle resumes once the final attack frame has been shown.
     /// </summary>
     private void returnToIdol()
     {
-        if(i == enemyAttack.Length - 1)
+        if(sr.sprite == enemyAttack[enemyAttack.Length - 1])
         {
             setEnemyAnimation("enemyIdol");
         }
