@@ -45,7 +45,7 @@ namespace UnityEngine
                         {
                             f.SetValue(k, map[value]);
                         }
-                        else if (value is object[] items && items.Any(item => item != null && map.ContainsKey(item)))
+                        else if (value is object[] items)
                         {
                             object[] remapped = (object[])items.Clone();
                             for (int i = 0; i < items.Length; i++)
