@@ -5,6 +5,7 @@ public class FireSpeed : MonoBehaviour
     float time;
     float timeSnap = 0;
     float deathtime = 2f;
+    bool released = false;
 
     /// <summary>
     /// Kills only while the enemy is exposed; hits at other times leave the shot bouncing until its
@@ -21,7 +22,11 @@ public class FireSpeed : MonoBehaviour
             if (checker)
             {
                 c.gameObject.GetComponent<Enemy>().kill();
-                AmmoManager._ammoManager.destroyAmmo(gameObject);
+                if (!released)
+                {
+                    released = true;
+                    AmmoManager._ammoManager.destroyAmmo(gameObject);
+                }
                 Score._score.addScore(10);
             }
             
@@ -37,8 +42,9 @@ public class FireSpeed : MonoBehaviour
 	void FixedUpdate () 
     {
         time = Time.time - timeSnap;
-        if(time >= deathtime)
+        if(time >= deathtime && !released)
         {
+            released = true;
             AmmoManager._ammoManager.destroyAmmo(gameObject);
         }
 	}

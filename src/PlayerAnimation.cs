@@ -24,6 +24,7 @@ public class PlayerAnimation : MonoBehaviour
     void Start()
     {
         setEnemyAnimation("playerIdol", 0);
+        setFps(fps);
         timeSnap = Time.time;
     }
 
@@ -33,7 +34,6 @@ public class PlayerAnimation : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        setFps(fps);
         timer = Time.time - timeSnap;
         if (timer >= fpsDivisor)
         {

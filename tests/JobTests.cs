@@ -105,12 +105,12 @@ public class JobTests
         Assert.Equal(0, power.fillAmount);
         Assert.True(Play.Sound(6).isPlaying);
         List<string> shown = new List<string>();
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 8; i++)
         {
             Play.Run(1);
             shown.Add(Play.Sprite(Play.Player));
         }
-        Assert.Contains("playerShoot_0", shown);
+        Assert.True(shown.Count(s => s == "playerShoot_0") >= 5);
 
         Play.Run(1, KeyCode.LeftArrow);
         for (int i = 0; i < 10; i++)
