@@ -6,7 +6,7 @@ using UnityEngine;
 public class Movement : MonoBehaviour
 {
     private bool facingRight = true;
-    private Rigidbody2D nerviousSystem;
+    private Rigidbody2D body;
     public float maxVelocity;
     public float maxJump;
     bool grounded;
@@ -15,9 +15,9 @@ public class Movement : MonoBehaviour
 
     private bool dodging = false;
 
-    private float powah = 100;
+    private float power = 100;
     public float powerAmp = 10;
-    private bool fire_buildingpowah = false;
+    private bool buildingPower = false;
     private bool generate = false;
     private bool nextToLadder;
 
@@ -48,17 +48,17 @@ public class Movement : MonoBehaviour
         if (nextToLadder)
         {
             nextToLadder = false;
-            nerviousSystem.gravityScale = 1;
+            body.gravityScale = 1;
         }
         else if (!nextToLadder)
         {
             nextToLadder = true;
-            nerviousSystem.gravityScale = 0;
+            body.gravityScale = 0;
         }
     }
     void Start()
     {
-        nerviousSystem = GetComponent<Rigidbody2D>();
+        body = GetComponent<Rigidbody2D>();
         hp = 100;
         HP.health.UpdateHealth(hp);
     }
@@ -79,7 +79,7 @@ public class Movement : MonoBehaviour
             {
                 grounded = true;
                 soundFXManager._soundFXManger.WalkEnable();
-                GetComponent<PlayerAnimation>().setEnemyAnimation("playerLand", true);
+                GetComponent<PlayerAnimation>().setPlayerAnimation("playerLand", true);
                 soundFXManager._soundFXManger.playSound(3);
             }
         }
@@ -98,10 +98,10 @@ public class Movement : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        if (generate && powah < 200)
+        if (generate && power < 200)
         {
-            powah += (10 * Time.deltaTime * powerAmp);
-            PowerBar._pb.UpdatePower(powah);
+            power += (10 * Time.deltaTime * powerAmp);
+            PowerBar._pb.UpdatePower(power);
         }
     }
     void Update()
@@ -115,23 +115,23 @@ public class Movement : MonoBehaviour
         bool jump = false;
 
         //Fire Button
-        if (fire == 1 && !fire_buildingpowah && !nextToLadder)
+        if (fire == 1 && !buildingPower && !nextToLadder)
         {
-            fire_buildingpowah = true;
-            powah = 100;
-            PowerBar._pb.UpdatePower(powah);
+            buildingPower = true;
+            power = 100;
+            PowerBar._pb.UpdatePower(power);
             generate = true;
             soundFXManager._soundFXManger.playSound(5);
         }
-        else if (fire == 0 && fire_buildingpowah)
+        else if (fire == 0 && buildingPower)
         {
-            fire_buildingpowah = false;
+            buildingPower = false;
             generate = false;
-            AmmoManager._ammoManager.Fire(powah, facingRight);
-            GetComponent<PlayerAnimation>().setEnemyAnimation("playerShoot", true);
+            AmmoManager._ammoManager.Fire(power, facingRight);
+            GetComponent<PlayerAnimation>().setPlayerAnimation("playerShoot", true);
             
-            powah = 100;
-            PowerBar._pb.UpdatePower(powah);
+            power = 100;
+            PowerBar._pb.UpdatePower(power);
             soundFXManager._soundFXManger.playSound(6);
         }
 
@@ -141,7 +141,7 @@ public class Movement : MonoBehaviour
             if(playWalker == true)
             {
                 playWalker = false;
-                GetComponent<PlayerAnimation>().setEnemyAnimation("playerWalk");
+                GetComponent<PlayerAnimation>().setPlayerAnimation("playerWalk");
                 soundFXManager._soundFXManger.playSound(2);
             }
             if (!facingRight)
@@ -152,9 +152,9 @@ public class Movement : MonoBehaviour
 
             // Impulse is applied only while under the speed cap, so speed can exceed maxVelocity
             // by at most one push.
-            if (nerviousSystem.velocity.x < maxVelocity)
+            if (body.velocity.x < maxVelocity)
             {
-                nerviousSystem.AddForce(Vector2.right * maxVelocity , ForceMode2D.Impulse);
+                body.AddForce(Vector2.right * maxVelocity , ForceMode2D.Impulse);
             }
         }
         else if (horizontal == -1)
@@ -162,7 +162,7 @@ public class Movement : MonoBehaviour
             if(playWalker == true)
             {
                 playWalker = false;
-                GetComponent<PlayerAnimation>().setEnemyAnimation("playerWalk");
+                GetComponent<PlayerAnimation>().setPlayerAnimation("playerWalk");
                 soundFXManager._soundFXManger.playSound(2);
             }
             if (facingRight)
@@ -171,18 +171,18 @@ public class Movement : MonoBehaviour
                 AllMove._allMove.FlipMe(gameObject);
             }
 
-            if (nerviousSystem.velocity.x > -maxVelocity)
+            if (body.velocity.x > -maxVelocity)
             {
-                nerviousSystem.AddForce(-Vector2.right * maxVelocity, ForceMode2D.Impulse);
+                body.AddForce(-Vector2.right * maxVelocity, ForceMode2D.Impulse);
             }
         }
         else
         {
             // With no horizontal input, horizontal speed is zeroed at once, so the player never
             // slides.
-            Vector2 vel = nerviousSystem.velocity;
+            Vector2 vel = body.velocity;
             vel.x = 0;
-            nerviousSystem.velocity = vel;
+            body.velocity = vel;
         }
 
         ///Jump / dodge
@@ -192,8 +192,8 @@ public class Movement : MonoBehaviour
             {
                 if (grounded)
                 {
-                    GetComponent<PlayerAnimation>().setEnemyAnimation("playerJump", false);
-                    nerviousSystem.AddForce(Vector2.up * maxJump, ForceMode2D.Impulse);
+                    GetComponent<PlayerAnimation>().setPlayerAnimation("playerJump", false);
+                    body.AddForce(Vector2.up * maxJump, ForceMode2D.Impulse);
                     soundFXManager._soundFXManger.playSound(1);
                 }
             }
@@ -201,9 +201,9 @@ public class Movement : MonoBehaviour
             {
                 // On a ladder gravity is off, so up and down pushes move the player vertically,
                 // with the same cap as walking.
-                if (nerviousSystem.velocity.y < maxVelocity)
+                if (body.velocity.y < maxVelocity)
                 {
-                    nerviousSystem.AddForce(Vector2.up * maxVelocity, ForceMode2D.Impulse);
+                    body.AddForce(Vector2.up * maxVelocity, ForceMode2D.Impulse);
                 }
             }
         }
@@ -218,9 +218,9 @@ public class Movement : MonoBehaviour
             }
             else if (nextToLadder)
             {
-                if (nerviousSystem.velocity.y > -maxVelocity)
+                if (body.velocity.y > -maxVelocity)
                 {
-                    nerviousSystem.AddForce(-Vector2.up * maxVelocity, ForceMode2D.Impulse);
+                    body.AddForce(-Vector2.up * maxVelocity, ForceMode2D.Impulse);
                 }
             }
         }
@@ -228,14 +228,14 @@ public class Movement : MonoBehaviour
         else if(vertical == 0&&nextToLadder)
         {
             // Holding no vertical key on a ladder zeroes vertical speed so the player stays put.
-            Vector2 vel = nerviousSystem.velocity;
+            Vector2 vel = body.velocity;
             vel.y = 0;
-            nerviousSystem.velocity = vel;
+            body.velocity = vel;
         }
         else if (grounded&&playIdile&&playWalker)
         {
             playIdile = false;
-            GetComponent<PlayerAnimation>().setEnemyAnimation("playerIdol", true);
+            GetComponent<PlayerAnimation>().setPlayerAnimation("playerIdol", true);
         }
     }
 }

@@ -16,14 +16,14 @@ public class PlayerAnimation : MonoBehaviour
     private string animationName;
 
     private float timeSnap;
-    private bool animeiddio = true;
+    private bool interruptible = true;
     void Awake()
     {
         sr = GetComponent<SpriteRenderer>();
     }
     void Start()
     {
-        setEnemyAnimation("playerIdol", 0);
+        setPlayerAnimation("playerIdol", 0);
         setFps(fps);
         timeSnap = Time.time;
     }
@@ -102,19 +102,19 @@ public class PlayerAnimation : MonoBehaviour
     /// No animation here loops, so every sequence stops on its final frame; at that point the
     /// matching Movement flag is released.
     /// </summary>
-    private void imageChange(Sprite[] enemyAnimation, bool loopable)
+    private void imageChange(Sprite[] playerAnimation, bool loopable)
     {
-        sr.sprite = enemyAnimation[i];
+        sr.sprite = playerAnimation[i];
         i++;
-        if (i > enemyAnimation.Length - 1)
+        if (i > playerAnimation.Length - 1)
         {
             if (loopable)
             {
                 i = 0;
-                animeiddio = true;
+                interruptible = true;
             }
         }
-        if((i > enemyAnimation.Length - 1) && !loopable)
+        if((i > playerAnimation.Length - 1) && !loopable)
         {
                 i--;
             if(animationName == "playerWalk")
@@ -135,12 +135,12 @@ public class PlayerAnimation : MonoBehaviour
     }
 
     /// <summary>
-    /// Ignored while animeiddio is false, so a locked animation such as the jump cannot be cut off
+    /// Ignored while interruptible is false, so a locked animation such as the jump cannot be cut off
     /// by walking.
     /// </summary>
-    public void setEnemyAnimation(string animationName)
+    public void setPlayerAnimation(string animationName)
     {
-        if (animeiddio)
+        if (interruptible)
         {
             this.animationName = animationName;
             i = 0;
@@ -150,22 +150,22 @@ public class PlayerAnimation : MonoBehaviour
     /// Always applies; ignore sets whether later single-argument calls may replace this animation
     /// (false locks it).
     /// </summary>
-    public void setEnemyAnimation(string animationName, bool ignore)
+    public void setPlayerAnimation(string animationName, bool ignore)
     {
-        animeiddio = true;
-        if (animeiddio)
+        interruptible = true;
+        if (interruptible)
         {
             this.animationName = animationName;
-            animeiddio = ignore;
+            interruptible = ignore;
             i = 0;
         }
     }
-    void setEnemyAnimation(string animationName, int notneeded)
+    void setPlayerAnimation(string animationName, int notneeded)
     {
-        if (animeiddio)
+        if (interruptible)
         {
             this.animationName = animationName;
-            animeiddio = true;
+            interruptible = true;
             i = 0;
         }
     }
