@@ -78,9 +78,9 @@ public class Movement : MonoBehaviour
             if (c.gameObject.tag == "GroundConnect")
             {
                 grounded = true;
-                soundFXManager._soundFXManger.WalkEnable();
+                soundFXManager._soundFXManager.WalkEnable();
                 GetComponent<PlayerAnimation>().setPlayerAnimation("playerLand", true);
-                soundFXManager._soundFXManger.playSound(3);
+                soundFXManager._soundFXManager.playSound(3);
             }
         }
     }
@@ -89,7 +89,7 @@ public class Movement : MonoBehaviour
         if(c.gameObject.tag == "GroundConnect")
         {
             grounded = false;
-            soundFXManager._soundFXManger.WalkDisable();
+            soundFXManager._soundFXManager.WalkDisable();
         }
     }
     /// <summary>
@@ -121,7 +121,7 @@ public class Movement : MonoBehaviour
             power = 100;
             PowerBar._pb.UpdatePower(power);
             generate = true;
-            soundFXManager._soundFXManger.playSound(5);
+            soundFXManager._soundFXManager.playSound(5);
         }
         else if (fire == 0 && buildingPower)
         {
@@ -132,7 +132,7 @@ public class Movement : MonoBehaviour
             
             power = 100;
             PowerBar._pb.UpdatePower(power);
-            soundFXManager._soundFXManger.playSound(6);
+            soundFXManager._soundFXManager.playSound(6);
         }
 
         //Walking & rotation
@@ -142,7 +142,7 @@ public class Movement : MonoBehaviour
             {
                 playWalker = false;
                 GetComponent<PlayerAnimation>().setPlayerAnimation("playerWalk");
-                soundFXManager._soundFXManger.playSound(2);
+                soundFXManager._soundFXManager.playSound(2);
             }
             if (!facingRight)
             {
@@ -163,7 +163,7 @@ public class Movement : MonoBehaviour
             {
                 playWalker = false;
                 GetComponent<PlayerAnimation>().setPlayerAnimation("playerWalk");
-                soundFXManager._soundFXManger.playSound(2);
+                soundFXManager._soundFXManager.playSound(2);
             }
             if (facingRight)
             {
@@ -194,7 +194,7 @@ public class Movement : MonoBehaviour
                 {
                     GetComponent<PlayerAnimation>().setPlayerAnimation("playerJump", false);
                     body.AddForce(Vector2.up * maxJump, ForceMode2D.Impulse);
-                    soundFXManager._soundFXManger.playSound(1);
+                    soundFXManager._soundFXManager.playSound(1);
                 }
             }
             else if (nextToLadder)

@@ -58,7 +58,7 @@ public class enemyProjectile : MonoBehaviour
         {
             c.gameObject.GetComponent<Movement>().beenHit(4f);
             Destroy(gameObject);
-            soundFXManager._soundFXManger.playSound(0);
+            soundFXManager._soundFXManager.playSound(0);
         }
         else if (c.collider.tag == "GroundConnect")
         {

@@ -4,7 +4,7 @@ using UnityEngine.Audio;
 
 public class soundFXManager : MonoBehaviour 
 {
-    public static soundFXManager _soundFXManger;
+    public static soundFXManager _soundFXManager;
     public AudioSource[] audioDictionary;
     public AudioSource mainMusic;
     public AudioMixer soundfx;
@@ -20,11 +20,11 @@ public class soundFXManager : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if(_soundFXManger == null)
+        if(_soundFXManager == null)
         {
             lock(this)
             {
-                _soundFXManger = GetComponent<soundFXManager>();
+                _soundFXManager = GetComponent<soundFXManager>();
             }
         }
     }

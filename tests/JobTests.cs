@@ -334,7 +334,7 @@ public class JobTests
     {
         Play.Level();
         Play.Run(1);
-        soundFXManager fx = soundFXManager._soundFXManger;
+        soundFXManager fx = soundFXManager._soundFXManager;
         fx.playSound(4);
         Assert.True(Play.Sound(4).isPlaying);
         Play.Run(55);
@@ -369,13 +369,13 @@ public class JobTests
     {
         Play.Level();
         Play.Run(1);
-        soundFXManager fx = soundFXManager._soundFXManger;
+        soundFXManager fx = soundFXManager._soundFXManager;
         GameObject player = Play.Player;
         Application.LoadLevel(0);
         Play.Run(2);
         Assert.True(player == null);
         Assert.True(fx.gameObject != null);
-        Assert.Same(fx, soundFXManager._soundFXManger);
+        Assert.Same(fx, soundFXManager._soundFXManager);
         Assert.Same(fx.gameObject, Assert.Single(Play.All<soundBud>()).gameObject);
     }
 

@@ -33,5 +33,5 @@ static class Play
         return s == null ? null : s.name;
     }
 
-    public static AudioSource Sound(int id) => soundFXManager._soundFXManger.audioDictionary[id];
+    public static AudioSource Sound(int id) => soundFXManager._soundFXManager.audioDictionary[id];
 }
