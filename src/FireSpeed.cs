@@ -18,8 +18,8 @@ public class FireSpeed : MonoBehaviour
         }
         else if(c.gameObject.tag == "enemy")
         {
-            bool checker = c.gameObject.GetComponent<EnemyAnimation>().getEnemyVulnerable();
-            if (checker)
+            bool vulnerable = c.gameObject.GetComponent<EnemyAnimation>().getEnemyVulnerable();
+            if (vulnerable)
             {
                 c.gameObject.GetComponent<Enemy>().kill();
                 if (!released)

@@ -15,7 +15,7 @@ public class MusicSelector : MonoBehaviour
     private float m_TransitionIn;
     private float m_TransitionOut;
     private float m_bpm = 64;
-    private float m_QuaterNote;
+    private float m_QuarterNote;
 
     private int m_clipNumber = 0;
     private int m_PrevClipNo = 0;
@@ -45,10 +45,10 @@ public class MusicSelector : MonoBehaviour
         musicAudio = GetComponent<AudioSource>();
         // At 64 bpm a quarter note is 0.9375 seconds; fade in takes one beat, fade out four (3.75
         // s).
-        m_QuaterNote = 60 / m_bpm;
+        m_QuarterNote = 60 / m_bpm;
 
-        m_TransitionIn = m_QuaterNote;
-        m_TransitionOut = (m_QuaterNote * 4);
+        m_TransitionIn = m_QuarterNote;
+        m_TransitionOut = (m_QuarterNote * 4);
         musicAudio.clip = music[m_clipNumber];
         normalMusic();
     }

@@ -17,12 +17,12 @@ public class PowerBar : MonoBehaviour
     /// <summary>
     /// Power runs 100 to 200; subtracting 100 maps it to 0 to 100, so 150 shows a half bar.
     /// </summary>
-    public void UpdatePower(float health)
+    public void UpdatePower(float power)
     {
-        health -= 100;
-        float healthFraction = 0.01f * health;
-        powerBar.fillAmount = healthFraction;
-        ColorLerp(health);
+        power -= 100;
+        float powerFraction = 0.01f * power;
+        powerBar.fillAmount = powerFraction;
+        ColorLerp(power);
     }
 
     void Start()
@@ -36,11 +36,11 @@ public class PowerBar : MonoBehaviour
     }
 
 
-    private void ColorLerp(float health)
+    private void ColorLerp(float power)
     {
-        float healthFraction = 0.01f * health;
+        float powerFraction = 0.01f * power;
 
-        powerBar.color = Color.Lerp(Color.red, darkgreen, healthFraction);
+        powerBar.color = Color.Lerp(Color.red, darkgreen, powerFraction);
 
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class enemyProjectile : MonoBehaviour
 {
     private Rigidbody2D bullet;
-    private Vector2 orgin;
+    private Vector2 origin;
     private float lerper = 0 ;
 
     private Vector2 target;
@@ -15,7 +15,7 @@ public class enemyProjectile : MonoBehaviour
     }
     void Start()
     {
-        orgin = transform.position;
+        origin = transform.position;
         bullet = GetComponent<Rigidbody2D>();
     }
     void Update()
@@ -34,17 +34,17 @@ public class enemyProjectile : MonoBehaviour
 
     }
     /// <summary>
-    /// Travels from orgin to target as lerper climbs 0.01 per physics step (100 steps, 2 seconds at
+    /// Travels from origin to target as lerper climbs 0.01 per physics step (100 steps, 2 seconds at
     /// the default 0.02 step). The sine adds a hump peaking 1.5 units above the line at the
     /// midpoint. Past 1 the path keeps going beyond the target.
     /// </summary>
     void MoveObject(float fFraction)
     {
-        Vector2 dir = target - orgin;
-        Vector2 buddy = orgin;
-        buddy.x += dir.x * fFraction;
-        buddy.y += dir.y * fFraction + Mathf.Sin(fFraction * Mathf.PI) * 1.5f;
-        transform.position = buddy;
+        Vector2 dir = target - origin;
+        Vector2 position = origin;
+        position.x += dir.x * fFraction;
+        position.y += dir.y * fFraction + Mathf.Sin(fFraction * Mathf.PI) * 1.5f;
+        transform.position = position;
 
         lerper += 0.01f;
     }

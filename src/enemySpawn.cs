@@ -9,13 +9,13 @@ public class enemySpawn : MonoBehaviour
     float timer;
     float timeSnap;
     float timecode;
-    Vector2 superVect;
+    Vector2 spawnPoint;
     public GameObject enemyPrefab;
 	// Use this for initialization
 	void Start ()
     {
         timeSnap = Time.time;
-        superVect = transform.position;
+        spawnPoint = transform.position;
     }
 	// Update is called once per frame
 	void FixedUpdate ()
@@ -25,8 +25,8 @@ public class enemySpawn : MonoBehaviour
         {
             for(int i = 0; i < EPS ; i++)
             {
-                superVect = new Vector2(Random.Range(xmin, xman), superVect.y);
-                Instantiate(enemyPrefab, superVect, enemyPrefab.transform.rotation);
+                spawnPoint = new Vector2(Random.Range(xmin, xman), spawnPoint.y);
+                Instantiate(enemyPrefab, spawnPoint, enemyPrefab.transform.rotation);
             }
             timeSnap = Time.time;
         }

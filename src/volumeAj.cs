@@ -3,7 +3,7 @@ using UnityEngine.UI;
 public class volumeAj : MonoBehaviour
 {
     private AudioSource sound;
-    private GameObject playerv;
+    private GameObject player;
 
     public float longdis = 6f;
     // Start is called before the first frame update
@@ -12,7 +12,7 @@ public class volumeAj : MonoBehaviour
         sound = GetComponent<AudioSource>();
         // Player is taken from AmmoManager's static instance, which must already exist when Start
         // runs.
-        playerv = AmmoManager._ammoManager.gameObject;
+        player = AmmoManager._ammoManager.gameObject;
     }
 
     // Update is called once per frame
@@ -30,7 +30,7 @@ public class volumeAj : MonoBehaviour
     {
         // Converting to Vector2 drops z, so distance is measured only in the x-y plane; with
         // longdis 6, points (0,0) and (3,4) are 5 apart and play.
-        Vector2 a=playerv.transform.position;
+        Vector2 a=player.transform.position;
         Vector2 b=transform.position;
         float c = Vector2.Distance(a, b);
 
